@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityStandardAssets.CrossPlatformInput;
+
+public class BoxBoots : MonoBehaviour
+{
+    float OnOff;
+    Animator anim;
+    [SerializeField] private GameObject annonce;
+    bool boots;
+    [SerializeField] private GameObject info;
+    private AudioSource AudioS;
+    [SerializeField] private AudioClip sndPick;
+    // Start is called before the first frame update
+    void Start()
+    {
+        anim = GetComponent<Animator>();
+        AudioS = GetComponent<AudioSource>();
+    }
+    void OnTriggerStay2D(Collider2D collision)
+    {
+        if (collision.CompareTag("Player"))
+        {
+            // Pressing up inside the chest trigger opens it once and gives the hero's Boots.
+            OnOff = CrossPlatformInputManager.GetAxisRaw("Vertical");
+            if (OnOff > 0.1 && boots == false)
+            {
+                anim.SetTrigger("open");
+                AudioS.PlayOneShot(sndPick);
+                // The hero is found by the name "Albus"; renaming that object breaks the pickup.
+                GameObject.Find("Albus").GetComponent<AlbusScript>().Boots = true;
+                Instantiate(annonce, new Vector3(transform.position.x + 0.2f, transform.position.y + 1f, transform.position.z - 2), Quaternion.identity);
+                boots = true;
+                info.SetActive(false);
+            }
+        }
+    }
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.CompareTag("Player") && boots == false)
+        {
+            // The hint shows only while the chest is still closed, and hides on exit or opening.
+            info.SetActive(true);
+        }
+    }
+    private void OnTriggerExit2D(Collider2D collision)
+    {
+        if (collision.CompareTag("Player"))
+        {
+            info.SetActive(false);
+        }
+    }
+}
