@@ -551,15 +551,14 @@ public class AlbusScript : MonoBehaviour
             GameObject hello = Instantiate(grenade, new Vector3(transform.position.x + 0.6f, transform.position.y, transform.position.z - 0.1f), Quaternion.identity);
             hello.GetComponent<Rigidbody2D>().velocity = new Vector2(12, 9) * portee;
             yield return new WaitForSeconds(0.4f);
-            // This adds to the count after a throw rather than spending one.
-            attackJumpBoost += 1;
+            attackJumpBoost -= 1;
         }
         else if (lookRight == false && attackJumpBoost > 0)
         {
             GameObject hello = Instantiate(grenade, new Vector3(transform.position.x - 0.6f, transform.position.y, transform.position.z - 0.1f), Quaternion.identity);
             hello.GetComponent<Rigidbody2D>().velocity = new Vector2(-12, 9) * portee;
             yield return new WaitForSeconds(0.4f);
-            attackJumpBoost += 1;
+            attackJumpBoost -= 1;
         }
         else
         {
