@@ -28,8 +28,7 @@ namespace UnityEngine
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            GameObject copy = original.Copy(null);
-            copy.name = original.name + "(Clone)";
+            GameObject copy = original.Copy(null, original.name + "(Clone)");
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             return copy;
@@ -96,9 +95,9 @@ namespace UnityEngine
         public static GameObject[] FindGameObjectsWithTag(string tag) => Live.Where(o => o.tag == tag).ToArray();
 
         /// <summary>Copies this object with its components (field values copied) and its children, under parent.</summary>
-        internal GameObject Copy(Transform parent)
+        internal GameObject Copy(Transform parent, string copyName)
         {
-            GameObject copy = new GameObject(name) { tag = tag, layer = layer, active = active };
+            GameObject copy = new GameObject(copyName) { tag = tag, layer = layer, active = active };
             copy.transform.parent = parent;
             copy.transform.localPosition = transform.localPosition;
             copy.transform.localScale = transform.localScale;
@@ -109,7 +108,7 @@ namespace UnityEngine
             }
             foreach (Transform child in transform.children)
             {
-                child.gameObject.Copy(copy.transform);
+                child.gameObject.Copy(copy.transform, child.gameObject.name);
             }
             return copy;
         }
