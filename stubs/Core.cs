@@ -57,7 +57,6 @@ namespace UnityEngine
             }
         }
 
-        public bool activeSelf => active;
         public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         /// <summary>In the running scene: not destroyed and not part of a prefab.</summary>
         public bool inScene => !destroyed && !Root().isPrefab;
@@ -118,7 +117,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public bool CompareTag(string t) => gameObject.CompareTag(t);
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
         public T[] GetComponentsInChildren<T>() where T : class => gameObject.GetComponentsInChildren<T>();
@@ -205,7 +203,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public Transform Find(string n) => children.FirstOrDefault(c => c.gameObject.name == n);
         public void Translate(Vector3 translation) => position += translation;

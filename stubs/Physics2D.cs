@@ -6,7 +6,7 @@ using System.Linq;
 namespace UnityEngine
 {
     [Flags]
-    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4 }
+    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezeRotation = 4 }
 
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
 
@@ -36,10 +36,6 @@ namespace UnityEngine
             if ((constraints & RigidbodyConstraints2D.FreezePositionX) != 0)
             {
                 velocity.x = 0;
-            }
-            if ((constraints & RigidbodyConstraints2D.FreezePositionY) != 0)
-            {
-                velocity.y = 0;
             }
             transform.position += (Vector3)(velocity * Time.fixedDeltaTime);
         }
@@ -78,7 +74,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
         public float distance;
         public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
@@ -107,7 +102,7 @@ namespace UnityEngine
                 float enter = 0, exit = distance;
                 if (Slab(origin.x, d.x, min.x, max.x, ref enter, ref exit) && Slab(origin.y, d.y, min.y, max.y, ref enter, ref exit) && enter < best.distance)
                 {
-                    best = new RaycastHit2D { collider = c, distance = enter, point = origin + d * enter };
+                    best = new RaycastHit2D { collider = c, distance = enter };
                 }
             }
             return best;

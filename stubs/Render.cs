@@ -119,7 +119,6 @@ namespace UnityEngine
         public void SetTrigger(string name) => Parameters[name] = true;
         public void SetBool(string name, bool value) => Parameters[name] = value;
         public void SetFloat(string name, float value) => Parameters[name] = value;
-        public bool GetBool(string name) => Parameters.TryGetValue(name, out object v) && (bool)v;
         public float GetFloat(string name) => Parameters.TryGetValue(name, out object v) ? (float)v : 0;
         public void SetLayerWeight(int layerIndex, float weight) => (layerWeights ??= new Dictionary<int, float>())[layerIndex] = weight;
     }

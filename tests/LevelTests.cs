@@ -6,12 +6,15 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of JOBS.md, through the level as the example builds it and its typed commands.</summary>
-public class JobTests
+/// <summary>
+/// One test a job of JOBS.md, then the rules they rest on, through the level as the example builds it
+/// and its typed commands.
+/// </summary>
+public class LevelTests
 {
     readonly Host host = new Host();
 
-    public JobTests() => host.Run("play");
+    public LevelTests() => host.Run("play");
 
     static GameObject Albus => GameObject.Find("Albus");
     static AlbusScript Hero => Albus.GetComponent<AlbusScript>();
@@ -275,5 +278,42 @@ public class JobTests
         Assert.NotEqual(0, GameObject.Find("Robot").GetComponent<Animator>().GetFloat("Offset"));
         Assert.Equal(Color.green, GameObject.Find("Glow").GetComponent<Renderer>().material.GetColor(Shader.PropertyToID("_Color")));
         Assert.Equal(0.5f, GameObject.Find("Pulse").GetComponent<Renderer>().material.GetFloat(Shader.PropertyToID("_Intensity")));
+    }
+
+    [Fact]
+    public void UnknownCommandsGetTheList()
+    {
+        Assert.StartsWith("commands:", host.Run("fly 3"));
+        Assert.StartsWith("commands:", host.Run("right x"));
+    }
+
+    [Fact]
+    public void ChargeGaugeStopsAtFull()
+    {
+        Hero.attackJumpBoost = 1;
+        Assert.Contains("charge 1.00", host.Run("attack 80"));
+        host.Run("wait 5");
+        Assert.Equal(12, GameObject.Find("Grenade(Clone)").GetComponent<Rigidbody2D>().velocity.x, 3);
+    }
+
+    [Fact]
+    public void PumpDownClearsPositive()
+    {
+        Place(72);
+        host.Run("up 1");
+        host.Run("down 1");
+        Pompe pump = GameObject.Find("P1").GetComponent<Pompe>();
+        Assert.True(pump.NEGATIVE);
+        Assert.False(pump.POSITIVE);
+    }
+
+    [Fact]
+    public void OpenWormholeWithoutAuraEndsTheGame()
+    {
+        GameObject.Find("Wormhole").transform.GetChild(1).gameObject.SetActive(true);
+        Place(90);
+        string entered = host.Run("wait 1");
+        Assert.Contains("shown GameOver", entered);
+        Assert.DoesNotContain("Win", entered);
     }
 }
