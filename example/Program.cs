@@ -65,9 +65,12 @@ public class Host
             {
                 return "no " + words[0] + " button here";
             }
-            if (words[0] == "play") ui.PlayGame();
-            else if (words[0] == "menu") ui.LoadMenu();
-            else ui.QuitGame();
+            switch (words[0])
+            {
+                case "play": ui.PlayGame(); break;
+                case "menu": ui.LoadMenu(); break;
+                default: ui.QuitGame(); break;
+            }
             Frames(1);
         }
         else

@@ -303,7 +303,7 @@ namespace UnityEngine
 
         static bool Wake(MonoBehaviour b)
         {
-            if (!b.gameObject.inScene || !b.gameObject.activeInHierarchy || !b.gameObject.components.Contains(b))
+            if (!b.gameObject.inScene || !b.gameObject.activeInHierarchy)
             {
                 return false;
             }
@@ -399,27 +399,20 @@ namespace UnityEngine
 
         static void Remove(Object obj)
         {
-            if (obj.destroyed)
+            if (obj.destroyed || !(obj is GameObject g))
             {
                 return;
             }
-            if (obj is GameObject g)
+            foreach (Transform child in g.transform.children.ToList())
             {
-                foreach (Transform child in g.transform.children.ToList())
-                {
-                    Remove(child.gameObject);
-                }
-                if (g.inScene)
-                {
-                    Change("removed", g);
-                }
-                objects.Remove(g);
+                Remove(child.gameObject);
             }
-            else if (obj is Component c)
+            if (g.inScene)
             {
-                c.gameObject.components.Remove(c);
+                Change("removed", g);
             }
-            obj.destroyed = true;
+            objects.Remove(g);
+            g.destroyed = true;
         }
     }
 }
