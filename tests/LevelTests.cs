@@ -220,7 +220,9 @@ public class LevelTests
         // The blast meets both of the ghost's colliders, 3 each.
         Assert.Equal(4, ghost.GetComponent<Ghost2>().hp);
         Object.Instantiate(Field<GameObject>(Field<GameObject>(Hero, "grenade").GetComponent<grenade>(), "kaboum"), ghost.transform.position, Quaternion.identity);
-        string death = host.Run("wait 2");
+        string death = host.Run("wait 10");
+        Assert.Contains("removed Splash(Clone)", death);
+        Assert.Contains("played sndBoum", death);
         Assert.Contains("appeared Boum(Clone)", death);
         Assert.Contains("removed Monstre1(Clone)", death);
         Assert.Equal(0, Hero.CompteurMonstre1);
