@@ -88,10 +88,9 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() where T : class =>
             components.OfType<T>().Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>())).ToArray();
 
-        static IEnumerable<GameObject> Live => Engine.objects.Where(o => o.inScene && o.activeInHierarchy).ToList();
-        public static GameObject Find(string name) => Live.FirstOrDefault(o => o.name == name);
-        public static GameObject FindGameObjectWithTag(string tag) => Live.FirstOrDefault(o => o.tag == tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Live.Where(o => o.tag == tag).ToArray();
+        public static GameObject Find(string name) => Engine.Live().FirstOrDefault(o => o.name == name);
+        public static GameObject FindGameObjectWithTag(string tag) => Engine.Live().FirstOrDefault(o => o.tag == tag);
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Live().Where(o => o.tag == tag).ToArray();
 
         /// <summary>Copies this object with its components (field values copied) and its children, under parent.</summary>
         internal GameObject Copy(Transform parent, string copyName)
@@ -278,6 +277,12 @@ namespace UnityEngine
             changes.Clear();
         }
 
+        /// <summary>The active objects of the running scene, as a list that may change meanwhile.</summary>
+        internal static List<GameObject> Live() => objects.Where(o => o.inScene && o.activeInHierarchy).ToList();
+
+        /// <summary>The components of type T of the active objects of the running scene.</summary>
+        internal static List<T> Live<T>() => Live().SelectMany(o => o.components.OfType<T>()).ToList();
+
         static IEnumerable<MonoBehaviour> Behaviours() =>
             objects.Where(o => o.inScene).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
@@ -295,7 +300,7 @@ namespace UnityEngine
 
         static void SendAll(string message)
         {
-            foreach (GameObject o in objects.Where(o => o.inScene && o.activeInHierarchy).ToList())
+            foreach (GameObject o in Live())
             {
                 Send(o, message);
             }

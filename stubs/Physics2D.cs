@@ -83,8 +83,7 @@ namespace UnityEngine
         const float Skin = 0.02f;
         internal static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 
-        static List<Collider2D> Colliders() => Engine.objects.Where(o => o.inScene && o.activeInHierarchy)
-            .SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+        static List<Collider2D> Colliders() => Engine.Live<Collider2D>().Where(c => c.enabled).ToList();
 
         /// <summary>The nearest collider on the mask along the ray; a negative distance casts backwards, triggers count.</summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
@@ -152,7 +151,7 @@ namespace UnityEngine
         internal static void Step()
         {
             List<Collider2D> colliders = Colliders();
-            foreach (Rigidbody2D body in Engine.objects.Where(o => o.inScene && o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList())
+            foreach (Rigidbody2D body in Engine.Live<Rigidbody2D>())
             {
                 body.Move();
                 if (body.bodyType != RigidbodyType2D.Dynamic)

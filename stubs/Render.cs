@@ -101,7 +101,7 @@ namespace UnityEngine
         /// <summary>Moves every 3D body of the scene one step, under gravity.</summary>
         internal static void Step()
         {
-            foreach (Rigidbody body in Engine.objects.Where(o => o.inScene && o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody>()).ToList())
+            foreach (Rigidbody body in Engine.Live<Rigidbody>())
             {
                 body.velocity += new Vector3(0, -9.81f * Time.fixedDeltaTime);
                 body.transform.position += body.velocity * Time.fixedDeltaTime;
