@@ -238,12 +238,7 @@ namespace UnityEngine
         /// <summary>Fills a serialized field by name, as a scene file does, and returns the component.</summary>
         public static T Set<T>(this T component, string field, object value) where T : Component
         {
-            FieldInfo f = null;
-            for (Type t = component.GetType(); f == null && t != null; t = t.BaseType)
-            {
-                f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            }
-            f.SetValue(component, value);
+            component.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, value);
             return component;
         }
 
@@ -282,9 +277,6 @@ namespace UnityEngine
 
         /// <summary>The components of type T of the active objects of the running scene.</summary>
         internal static List<T> Live<T>() => Live().SelectMany(o => o.components.OfType<T>()).ToList();
-
-        static IEnumerable<MonoBehaviour> Behaviours() =>
-            objects.Where(o => o.inScene).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
         /// <summary>Sends a message to the enabled behaviours of an active object, Awake and Start first where due.</summary>
         internal static void Send(GameObject target, string message, object arg = null)
@@ -367,7 +359,7 @@ namespace UnityEngine
         public static void Frame()
         {
             inFrame = true;
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in Live<MonoBehaviour>())
             {
                 Wake(b);
             }
