@@ -133,8 +133,8 @@ public class AlbusScript : MonoBehaviour
             anim.SetLayerWeight(1, 1f);
         }
         // Landing during an air attack runs the smash, which spawns the blast when Gants are
-        // owned.
-        if (OnAttackJump && (grounded || OnLadder))
+        // owned. The smash holds speed at 0 while it runs, so it starts once per landing.
+        if (OnAttackJump && (grounded || OnLadder) && speed == 4)
         {
             StartCoroutine(AttackingJump());
         }

@@ -60,11 +60,11 @@ public class Ghost2 : MonoBehaviour
         }
 
         // distance is last frame's value because it is only computed further down. It starts at 0,
-        // so the ghost always backs off on its first frame. The step is speed * fixedDeltaTime, so
-        // its size per frame ignores the frame rate.
+        // so the ghost always backs off on its first frame. The step is speed * deltaTime, like
+        // its other moves.
         if (distance<0.63f)
         {
-            transform.Translate(Vector2.right * Time.fixedDeltaTime * speed * -sens);
+            transform.Translate(Vector2.right * Time.deltaTime * speed * -sens);
         }
 
 

@@ -60,10 +60,10 @@ public class Ghost3 : MonoBehaviour
         }
         
         // distance is last frame's value. It is 0 on the first frame, so the ghost backs off then.
-        // The step uses fixedDeltaTime, so its size is fixed per frame.
+        // The step uses deltaTime, like its other moves.
         if (distance<0.43f)
         {
-            transform.Translate(Vector2.right * Time.fixedDeltaTime * speed * -sens);
+            transform.Translate(Vector2.right * Time.deltaTime * speed * -sens);
         }
         
         

@@ -4,8 +4,8 @@ public class Saw : MonoBehaviour
 {
     private void FixedUpdate()
     {
-        // Turns 400 degrees per second about the local x axis, independent of frame rate because
+        // Turns 400 degrees per second in the screen plane, independent of frame rate because
         // it runs in FixedUpdate.
-        transform.Rotate(Vector2.right * Time.fixedDeltaTime * 400);
+        transform.Rotate(Vector3.forward * Time.fixedDeltaTime * 400);
     }
 }

@@ -6,10 +6,10 @@ public class TriangleExplosion : MonoBehaviour
 {
     public IEnumerator SplitMesh(bool destroy)
     {
-        // This check yields one frame and then carries on; it does not end the coroutine.
-        if (this.GetComponent<MeshFilter>() == null || this.GetComponent<SkinnedMeshRenderer>() == null)
+        // Nothing to split without a mesh filter or a skinned renderer.
+        if (this.GetComponent<MeshFilter>() == null && this.GetComponent<SkinnedMeshRenderer>() == null)
         {
-            yield return null;
+            yield break;
         }
 
         if (this.GetComponent<Collider>())

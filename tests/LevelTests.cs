@@ -98,6 +98,7 @@ public class LevelTests
         string landing = host.Run("wait 60");
         Assert.Contains("played sndSmash", landing);
         Assert.Contains("appeared Blast(Clone)", landing);
+        Assert.DoesNotContain("Blast(Clone) x", landing);
     }
 
     [Fact]
@@ -277,6 +278,7 @@ public class LevelTests
         Assert.Equal(Albus.transform.position, GameObject.Find("Follower").transform.position);
         Assert.Equal(RigidbodyType2D.Static, GameObject.Find("Item").GetComponent<Rigidbody2D>().bodyType);
         Assert.NotEqual(Quaternion.identity, GameObject.Find("Saw").transform.rotation);
+        Assert.Equal(0, GameObject.Find("Saw").transform.rotation.x, 3);
         Assert.NotEqual(0, GameObject.Find("Robot").GetComponent<Animator>().GetFloat("Offset"));
         Assert.Equal(Color.green, GameObject.Find("Glow").GetComponent<Renderer>().material.GetColor(Shader.PropertyToID("_Color")));
         Assert.Equal(0.5f, GameObject.Find("Pulse").GetComponent<Renderer>().material.GetFloat(Shader.PropertyToID("_Intensity")));
