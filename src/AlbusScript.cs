@@ -340,10 +340,10 @@ public class AlbusScript : MonoBehaviour
     private void Flip()
     {
         lookRight = !lookRight;
-        Vector3 oui = transform.localScale;
-        oui.x *= -1;
-        oui.z *= 1;
-        transform.localScale = oui;
+        Vector3 scale = transform.localScale;
+        scale.x *= -1;
+        scale.z *= 1;
+        transform.localScale = scale;
     }
 
     private void OnCollisionEnter2D(Collision2D collision)
@@ -357,7 +357,7 @@ public class AlbusScript : MonoBehaviour
             rb.AddForce(dir2.normalized * -7f/Time.fixedDeltaTime);
             Hurt();
             OnLadder = false;
-            StartCoroutine(huurt());
+            StartCoroutine(Hurting());
         }
         else if (collision.gameObject.CompareTag("Character") && OnAttackJump == true)
         {
@@ -375,7 +375,7 @@ public class AlbusScript : MonoBehaviour
             rb.AddForce(dir2.normalized * -7f / Time.fixedDeltaTime);
             HurtDrone();
             OnLadder = false;
-            StartCoroutine(huurt());
+            StartCoroutine(Hurting());
         }
         else if (collision.gameObject.CompareTag("Drone") && OnAttackJump == true)
         {
@@ -389,7 +389,7 @@ public class AlbusScript : MonoBehaviour
             // Unlike the other knockbacks this force is not divided by fixedDeltaTime.
             rb.AddForce(dir2.normalized * -500f);
             HurtPiège();
-            StartCoroutine(huurt());
+            StartCoroutine(Hurting());
             OnLadder = false;
         }
         if (collision.gameObject.CompareTag("Bullet") && aura == false)
@@ -398,7 +398,7 @@ public class AlbusScript : MonoBehaviour
             Vector2 dir2 = (collision.transform.position - transform.position);
             rb.AddForce(dir2.normalized * -4f/Time.fixedDeltaTime);
             HurtBullet();
-            StartCoroutine(huurt());
+            StartCoroutine(Hurting());
             OnLadder = false;
         }
     }
@@ -505,7 +505,7 @@ public class AlbusScript : MonoBehaviour
             rb.velocity = new Vector2(0, 0);
             Vector2 dir2 = (collision.transform.position - transform.position);
             rb.AddForce(dir2.normalized * -10f/Time.fixedDeltaTime);
-            StartCoroutine(huurt());
+            StartCoroutine(Hurting());
         }
         if (collision.CompareTag("Gem"))
         {
@@ -528,7 +528,7 @@ public class AlbusScript : MonoBehaviour
         }
     }
 
-    IEnumerator huurt()
+    IEnumerator Hurting()
     {
         hurt = true;
         chargerAttack = 0;
@@ -548,15 +548,15 @@ public class AlbusScript : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         if (lookRight == true && attackJumpBoost > 0)
         {
-            GameObject hello = Instantiate(grenade, new Vector3(transform.position.x + 0.6f, transform.position.y, transform.position.z - 0.1f), Quaternion.identity);
-            hello.GetComponent<Rigidbody2D>().velocity = new Vector2(12, 9) * portee;
+            GameObject thrownGrenade = Instantiate(grenade, new Vector3(transform.position.x + 0.6f, transform.position.y, transform.position.z - 0.1f), Quaternion.identity);
+            thrownGrenade.GetComponent<Rigidbody2D>().velocity = new Vector2(12, 9) * portee;
             yield return new WaitForSeconds(0.4f);
             attackJumpBoost -= 1;
         }
         else if (lookRight == false && attackJumpBoost > 0)
         {
-            GameObject hello = Instantiate(grenade, new Vector3(transform.position.x - 0.6f, transform.position.y, transform.position.z - 0.1f), Quaternion.identity);
-            hello.GetComponent<Rigidbody2D>().velocity = new Vector2(-12, 9) * portee;
+            GameObject thrownGrenade = Instantiate(grenade, new Vector3(transform.position.x - 0.6f, transform.position.y, transform.position.z - 0.1f), Quaternion.identity);
+            thrownGrenade.GetComponent<Rigidbody2D>().velocity = new Vector2(-12, 9) * portee;
             yield return new WaitForSeconds(0.4f);
             attackJumpBoost -= 1;
         }

@@ -155,9 +155,10 @@ public class Ghost2 : MonoBehaviour
         if (collision.gameObject.CompareTag("PlayerAttack"))
         {
             PlayerOnAttackJump = GameObject.Find("Albus").GetComponent<AlbusScript>().OnAttackJump;
-            // say is ±1 times sens, and sens is ±1, so -sens * say reduces to minus the sign of
-            // (attacker x - ghost x). The push therefore always points away from the attacker.
-            float say = (collision.transform.position.x - transform.position.x) / Mathf.Abs(collision.transform.position.x - transform.position.x)*sens;
+            // attackerSide is ±1 times sens, and sens is ±1, so -sens * attackerSide reduces to minus
+            // the sign of (attacker x - ghost x). The push therefore always points away from the
+            // attacker.
+            float attackerSide = (collision.transform.position.x - transform.position.x) / Mathf.Abs(collision.transform.position.x - transform.position.x)*sens;
             if (PlayerOnAttackJump)
             {
                 Anim.SetTrigger("hurt");
@@ -166,7 +167,7 @@ public class Ghost2 : MonoBehaviour
                 StartCoroutine(Hurt0());
                 // Example: the attacker is on the right and fixedDeltaTime is 0.02, so the ghost
                 // gets a force of -10 / 0.02 = -500 on x.
-                rb.AddForce(new Vector2(-sens * say * 10 / Time.fixedDeltaTime, 0));
+                rb.AddForce(new Vector2(-sens * attackerSide * 10 / Time.fixedDeltaTime, 0));
                 // Together with the 3 taken in Hurt0, a jump-attack hit removes 6 hp.
                 hp -= 3f;
             }

@@ -137,16 +137,16 @@ public class Ghost3 : MonoBehaviour
         if (collision.gameObject.CompareTag("PlayerAttack"))
         {
             PlayerOnAttackJump = GameObject.Find("Albus").GetComponent<AlbusScript>().OnAttackJump;
-            // -sens * say equals minus the sign of the x offset to the attacker, so the knockback
-            // always points away from him.
-            float say = (collision.transform.position.x - transform.position.x) / Mathf.Abs(collision.transform.position.x - transform.position.x)*sens;
+            // -sens * attackerSide equals minus the sign of the x offset to the attacker, so the
+            // knockback always points away from him.
+            float attackerSide = (collision.transform.position.x - transform.position.x) / Mathf.Abs(collision.transform.position.x - transform.position.x)*sens;
             if (PlayerOnAttackJump)
             {
                 Anim.SetTrigger("hurt");
                 Instantiate(splash, transform.position, Quaternion.identity);
                 rb.velocity = new Vector2(0f, 0f);
                 StartCoroutine(Hurt0());
-                rb.AddForce(new Vector2(-sens * say * 10 / Time.fixedDeltaTime, 0));
+                rb.AddForce(new Vector2(-sens * attackerSide * 10 / Time.fixedDeltaTime, 0));
                 // Added to Hurt0's 3, a jump-attack hit costs 6 hp.
                 hp -= 3f;
             }
