@@ -89,7 +89,7 @@ public class AlbusScript : MonoBehaviour
             // Dividing by fixedDeltaTime makes jumpForce act like an impulse: with the default
             // 0.02 s step, 500 becomes a force of 25000 for one physics step.
             rb.AddForce(new Vector2(0, jumpForce/Time.fixedDeltaTime));
-            anim.SetTrigger("jump"); ;
+            anim.SetTrigger("jump");
         }
         else if ((CrossPlatformInputManager.GetButtonDown("Jump")) && (!grounded || !OnLadder))
         {
@@ -235,7 +235,7 @@ public class AlbusScript : MonoBehaviour
         // --------------------------//
 
         if (CrossPlatformInputManager.GetButton("Attack"))
-        { chargerAttack += Time.deltaTime; powerCharge.Valeur = (chargerAttack*1); }
+        { chargerAttack += Time.deltaTime; powerCharge.Valeur = chargerAttack; }
 
 
         // On release, a hold of 0.25 s or more gives the charged attack whose range is the charge
@@ -342,7 +342,6 @@ public class AlbusScript : MonoBehaviour
         lookRight = !lookRight;
         Vector3 scale = transform.localScale;
         scale.x *= -1;
-        scale.z *= 1;
         transform.localScale = scale;
     }
 
